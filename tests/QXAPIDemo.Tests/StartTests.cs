@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.IO;
 using Xunit;
 
@@ -8,6 +9,7 @@ namespace QXAPIDemo.Tests
         [Fact]
         public void Start_ShowsBitnessAndReferencesAndStartsLog()
         {
+            Trace.Close(); // an earlier window's log file is reopened at the next write, as at a program start
             using (DemoWindow window = new DemoWindow())
             {
                 Assert.Contains("Bitness: 64 bit runtime", window.Protocol);
