@@ -15,7 +15,6 @@ namespace QXAPIDemo
         static void Main()
         {
             Application.EnableVisualStyles();
-            Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(new frmQXDemo());
         }
     }
