@@ -371,6 +371,7 @@ namespace QXAPIDemo.Tests
             window.Dispose();
             Assert.Empty(QXSystem.SubDevicesLinear);
             Assert.Throws<GetDataBlockFailedException>(() => QXSimpleDAQ.GetDataBlock());
+            Assert.Throws<InvalidOperationException>(() => QXSystem.Connect("127.0.0.1", 5001)); // device states unloaded
         }
     }
 }
