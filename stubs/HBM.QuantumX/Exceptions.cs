@@ -7,25 +7,33 @@ namespace HBM.QuantumX
     /// <summary>A scan could not be done.</summary>
     public class ScanFailedException : Exception
     {
-        internal ScanFailedException(string message) : base(message) { }
+        internal ScanFailedException(string message) : base(message)
+        {
+        }
     }
 
     /// <summary>A setting could not be assigned.</summary>
     public class AssignFailedException : Exception
     {
-        internal AssignFailedException(string message) : base(message) { }
+        internal AssignFailedException(string message) : base(message)
+        {
+        }
     }
 
     /// <summary>A connector could not be zeroed.</summary>
     public class ZeroingFailedException : Exception
     {
-        internal ZeroingFailedException(string message) : base(message) { }
+        internal ZeroingFailedException(string message) : base(message)
+        {
+        }
     }
 
     /// <summary>A single value could not be read.</summary>
     public class GetSinglePointFailedException : Exception
     {
-        internal GetSinglePointFailedException(string message) : base(message) { }
+        internal GetSinglePointFailedException(string message) : base(message)
+        {
+        }
     }
 
     /// <summary>
@@ -45,24 +53,32 @@ namespace HBM.QuantumX
     /// <summary>The measurement could not be started.</summary>
     public class StartDAQFailedException : DAQException
     {
-        internal StartDAQFailedException(string message, List<DAQProblem> problems) : base(message, problems) { }
+        internal StartDAQFailedException(string message, List<DAQProblem> problems) : base(message, problems)
+        {
+        }
     }
 
     /// <summary>The measurement could not be stopped.</summary>
     public class StopDAQFailedException : DAQException
     {
-        internal StopDAQFailedException(string message, List<DAQProblem> problems) : base(message, problems) { }
+        internal StopDAQFailedException(string message, List<DAQProblem> problems) : base(message, problems)
+        {
+        }
     }
 
     /// <summary>No block of values could be taken.</summary>
     public class GetDataBlockFailedException : DAQException
     {
-        internal GetDataBlockFailedException(string message, List<DAQProblem> problems) : base(message, problems) { }
+        internal GetDataBlockFailedException(string message, List<DAQProblem> problems) : base(message, problems)
+        {
+        }
     }
 
     /// <summary>The present values could not be read.</summary>
     public class GetSingleShotFailedException : DAQException
     {
-        internal GetSingleShotFailedException(string message, List<DAQProblem> problems) : base(message, problems) { }
+        internal GetSingleShotFailedException(string message, List<DAQProblem> problems) : base(message, problems)
+        {
+        }
     }
 }

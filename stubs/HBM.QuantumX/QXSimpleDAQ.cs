@@ -17,11 +17,17 @@ namespace HBM.QuantumX
         /// </summary>
         private class Subscription
         {
+            /// <summary>The device measured.</summary>
             public SimulatedModule Module;
+            /// <summary>The connector whose present value the signal gives.</summary>
             public int Connector;
+            /// <summary>Values per second.</summary>
             public double Rate;
+            /// <summary>At most this many values a block.</summary>
             public uint BufferSize;
+            /// <summary>Values due since the start that were taken or dropped.</summary>
             public long Taken;
+            /// <summary>The latest block of values.</summary>
             public MeasurementValues Block;
         }
 
