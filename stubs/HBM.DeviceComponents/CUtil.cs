@@ -16,7 +16,7 @@ namespace HBM.DeviceComponents
         public static TraceSource TraceSource { get; } = new TraceSource("DeviceComponents");
 
         /// <summary>
-        /// Serializes a settings object to XML text.
+        /// Serializes a settings object to XML text (also the first half of the stand-in's copies).
         /// </summary>
         internal static string ToXml(object settings)
         {

@@ -36,7 +36,6 @@ namespace HBM.QuantumX
         private static bool m_UseNtp = false;
         private static bool m_IsStarted = false;
         private static double m_StartSeconds;
-        private static ulong m_StartNtp;
 
         /// <summary>
         /// The present value of a signal of a connected device.
@@ -84,7 +83,6 @@ namespace HBM.QuantumX
             foreach (Subscription subscription in m_Subscriptions.Values)
                 subscription.Taken = 0;
             m_StartSeconds = (DateTime.UtcNow - QXTime.Epoch).TotalSeconds;
-            m_StartNtp = (ulong)(m_StartSeconds * 4294967296.0);
             m_Clock.Restart();
             m_IsStarted = true;
         }
@@ -110,7 +108,7 @@ namespace HBM.QuantumX
                     block.Values[i] = value;
                     block.TimeStamps[i] = m_StartSeconds + k / subscription.Rate;
                     if (m_UseNtp)
-                        block.TimeStamps64[i] = m_StartNtp + (ulong)(k * 4294967296.0 / subscription.Rate);
+                        block.TimeStamps64[i] = (ulong)(block.TimeStamps[i] * 4294967296.0);
                     block.States[i] = eDAQValueState.Valid;
                 }
                 subscription.Block = block;

@@ -140,7 +140,7 @@ namespace HBM.QuantumX
                 }
                 catch (Exception exc)
                 {
-                    Record(Problem.eProblemType.Warning, "Devices file line " + (i + 1) + " skipped: " + exc.Message, line, "ScanForQXDevices");
+                    Record(Problem.eProblemType.Warning, "Devices file line " + (i + 1) + " skipped: " + exc.Message, line);
                     continue;
                 }
                 SimulatedModule known = m_Modules.Find(m => m.UUID == module.UUID);
@@ -322,7 +322,7 @@ namespace HBM.QuantumX
         /// <summary>
         /// Records a problem and, while the trace log is used, traces it.
         /// </summary>
-        private static void Record(Problem.eProblemType type, string text, string value, string context)
+        private static void Record(Problem.eProblemType type, string text, string value, [CallerMemberName] string context = "")
         {
             m_Problems.Add(new Problem(type, text, value, context));
             if (UseTraceLog)
@@ -389,10 +389,7 @@ namespace HBM.QuantumX
         /// </summary>
         private static T Copy<T>(T settings)
         {
-            XmlSerializer serializer = new XmlSerializer(typeof(T));
-            StringWriter writer = new StringWriter();
-            serializer.Serialize(writer, settings);
-            return (T)serializer.Deserialize(new StringReader(writer.ToString()));
+            return (T)new XmlSerializer(typeof(T)).Deserialize(new StringReader(CUtil.ToXml(settings)));
         }
     }
 }
