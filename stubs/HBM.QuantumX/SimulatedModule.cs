@@ -73,7 +73,7 @@ namespace HBM.QuantumX
 
         /// <summary>
         /// Factory settings: analog connectors (CAN on an MS110), no sensor scaling, no filter,
-        /// 100 Hz, TEDS not used, LEDs normal. The name stays.
+        /// 100 Hz, TEDS not used, LEDs normal, zero points cleared. The name stays.
         /// </summary>
         public void SetFactoryDefaults()
         {
@@ -86,6 +86,7 @@ namespace HBM.QuantumX
             Settings = defaults;
             DeviceLed = eLedMode.Normal;
             ConnectorLeds = new eLedMode[defaults.Connectors.Length];
+            ZeroPoints = new double[defaults.Connectors.Length];
             StampReferences();
         }
 

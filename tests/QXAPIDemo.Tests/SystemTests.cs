@@ -227,6 +227,7 @@ namespace QXAPIDemo.Tests
                 window.Click("btnCreateAndAssignSensor");
                 window.Click("btnCreateAndAssignSignal");
                 window.Click("btnSetLowSampleRate");
+                window.Click("btnSetZero");
                 window.Click("btnResetToFactorySettings");
                 Assert.Contains("Setting device to factory default done.", window.Protocol);
                 window.Click("btnReadDevice");
