@@ -59,7 +59,6 @@ namespace HBM.QuantumX
             if (fields.Length == 9 && fields[8].Trim().Length > 0)
                 module.MasterUUID = ulong.Parse(fields[8].Trim(), NumberStyles.HexNumber, CultureInfo.InvariantCulture);
 
-            module.ZeroPoints = new double[connectors];
             module.Settings = new Device(connectors) { UUID = uuid, Name = fields[0].Trim() };
             module.SetFactoryDefaults();
             return module;
