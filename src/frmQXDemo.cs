@@ -180,7 +180,7 @@ namespace QXAPIDemo
             btnCreateAndAssignSensor.Enabled = scanResultDeviceIsConnectedDevice;
             btnCreateAndAssignSignal.Enabled = scanResultDeviceIsConnectedDevice;
             btnDisconnectFirstDevice.Enabled = atLeastOneDeviceIsConnected;
-            btnReadSingleMeasurementValue.Enabled = atLeastOneDeviceIsConnected;
+            btnReadSingleMeasurementValue.Enabled = atLeastOneDeviceIsConnected && m_MyDevice != null;
             // Once m_IsNtpTimestampFormatDisabled is set it is never cleared, so this box stays
             // disabled until restart.
             cbUseNtpFormat.Enabled = scanResultDeviceIsConnectedDevice && !m_IsNtpTimestampFormatDisabled;
@@ -323,6 +323,11 @@ namespace QXAPIDemo
         {
             if (rtbProtocol.Visible == false)
                 btnToggleView.PerformClick(); // just display it
+
+            // The scan replaces the list that m_DevIndex indexes, so the connected device is
+            // disconnected first while its entry is still there.
+            if (QXSystem.SubDevicesLinear.Count > 0)
+                btnDisconnectFirstDevice.PerformClick();
 
             // The list is cleared before scanning, so a scan that throws leaves it empty rather
             // than holding the previous results.
@@ -670,7 +675,7 @@ namespace QXAPIDemo
                 // Output single measurement value
                 AddToProtocol("\nRead single measurement: value= " + MeasurementValue + "\n");
             }
-            catch (GetSinglePointFailedException exc)
+            catch (Exception exc)
             {
                 AddToProtocol("\nRead single measurement value: Exception occurred - " + exc.Message + "\n");
             }
@@ -799,7 +804,7 @@ namespace QXAPIDemo
             catch (Exception exc)
             {
                 AddToProtocol("\nSetup measurement: Exception occurred - " + exc.Message + "\n");
-                btnStopMeasurement.PerformClick(); // make it clear that the measurement is not running
+                btnStopMeasurement_Click(sender, e); // make it clear that the measurement is not running
                 return;
             }
 

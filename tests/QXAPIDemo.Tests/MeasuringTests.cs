@@ -31,9 +31,15 @@ namespace QXAPIDemo.Tests
         {
             using (DemoWindow window = new DemoWindow())
             {
-                window.ConnectAndRead();
+                window.Click("btnScanNetwork");
+                window.Click("btnConnectDevice");
+                Assert.Equal("", window.Added(() => window.Click("btnReadSingleMeasurementValue"))); // not read yet
+                window.Click("btnReadDevice");
                 string added = window.Added(() => window.Click("btnReadSingleMeasurementValue"));
                 Assert.Equal("\nRead single measurement: value= 2.5\n", added);
+                window.ConnectAndRead(2); // a CX27 master has no connectors
+                added = window.Added(() => window.Click("btnReadSingleMeasurementValue"));
+                Assert.StartsWith("\nRead single measurement value: Exception occurred - ", added);
             }
         }
 

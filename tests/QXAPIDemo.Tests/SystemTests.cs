@@ -69,6 +69,20 @@ namespace QXAPIDemo.Tests
         }
 
         [Fact]
+        public void Scan_WhileConnectedDisconnectsFirst()
+        {
+            using (DemoWindow window = new DemoWindow())
+            {
+                window.ConnectAndRead();
+                window.Field<TextBox>("tbNewDeviceName").Text = "Zeta"; // sorts last in the next scan
+                window.Click("btnAssignNewDeviceName");
+                string added = window.Added(() => window.Click("btnScanNetwork"));
+                Assert.StartsWith("\nDisconnect device: Analog, 127.0.0.1, 0000000000A1\n", added);
+                Assert.Empty(QXSystem.SubDevicesLinear);
+            }
+        }
+
+        [Fact]
         public void Connect_ListsDeviceWithUuidAndType()
         {
             using (DemoWindow window = new DemoWindow())
