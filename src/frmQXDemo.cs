@@ -193,11 +193,11 @@ namespace QXAPIDemo
             btnResetToFactorySettings.Enabled = scanResultDeviceIsConnectedDevice;
             btnAssignTEDSUsage.Enabled = scanResultDeviceIsConnectedDevice;
             btnFlashLedsOfDevice.Enabled = scanResultDeviceIsConnectedDevice;
-            btnSetLowSampleRate.Enabled = scanResultDeviceIsConnectedDevice; ;
+            btnSetLowSampleRate.Enabled = scanResultDeviceIsConnectedDevice;
             btnSetHighSampleRate.Enabled = scanResultDeviceIsConnectedDevice;
             btnSetZero.Enabled = scanResultDeviceIsConnectedDevice;
             btnAssignNewDeviceName.Enabled = scanResultDeviceIsConnectedDevice;
-            btnReadModuleStatus.Enabled = scanResultDeviceIsConnectedDevice; ;
+            btnReadModuleStatus.Enabled = scanResultDeviceIsConnectedDevice;
         }
 
         /// <summary>
@@ -749,9 +749,9 @@ namespace QXAPIDemo
                     // A null OutputRate falls back to 100. Ceiling rounds fractional rates up
                     // before the multiply: 100 gives 400, 10 gives 40, 0.5 gives 4, and 9600 gives
                     // 38400.
-                    sizeForSignal0 = (uint)Math.Ceiling((double)(mySignal0.OutputRate ?? 100)) * safetyFactor;
-                    sizeForSignal1 = (uint)Math.Ceiling((double)(mySignal1.OutputRate ?? 100)) * safetyFactor;
-                    sizeForSignal2 = (uint)Math.Ceiling((double)(mySignal2.OutputRate ?? 100)) * safetyFactor;
+                    sizeForSignal0 = (uint)Math.Ceiling(mySignal0.OutputRate ?? 100) * safetyFactor;
+                    sizeForSignal1 = (uint)Math.Ceiling(mySignal1.OutputRate ?? 100) * safetyFactor;
+                    sizeForSignal2 = (uint)Math.Ceiling(mySignal2.OutputRate ?? 100) * safetyFactor;
 
                     // the NTP timestamp option can no longer be changed once signals are subscribed
                     m_IsNtpTimestampFormatDisabled = true;
